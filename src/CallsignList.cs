@@ -30,4 +30,9 @@ namespace EchoLink
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Append([MarshalAs(UnmanagedType.Struct)] object sItem);
     }
+
+    [ComImport, Guid("9FA5F009-0F2B-4270-96DC-1FFB01B95FBA"), CoClass(typeof(CallsignListClass))]
+    public interface CallsignList : ICallsignList
+    {
+    }
 }

@@ -26,4 +26,9 @@ namespace EchoLink
         [DispId(-4), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         public virtual extern IEnumerator GetEnumerator();
     }
+
+    [ComImport, Guid("230A7382-3389-46E1-B78D-0500F8434786"), CoClass(typeof(CommandListClass))]
+    public interface CommandList : ICommandList
+    {
+    }
 }

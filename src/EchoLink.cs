@@ -178,14 +178,37 @@ namespace EchoLink
 
 		[DispId(15)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void DTMFDigit([MarshalAs(UnmanagedType.BStr)] string sDigit, [MarshalAs(UnmanagedType.Struct)] out object pIgnore);
+		void DTMFDigit([MarshalAs(UnmanagedType.BStr)] string sDigit, [MarshalAs(UnmanagedType.Struct)] ref object pIgnore);
 
 		[DispId(16)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void DTMFStringCD([MarshalAs(UnmanagedType.BStr)] string sDigits, [MarshalAs(UnmanagedType.Struct)] out object pIgnore);
+		void DTMFStringCD([MarshalAs(UnmanagedType.BStr)] string sDigits, [MarshalAs(UnmanagedType.Struct)] ref object pIgnore);
 
 		[DispId(17)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void ConnectRequest([MarshalAs(UnmanagedType.BStr)] string sCall, [MarshalAs(UnmanagedType.Struct)] out object pDeny);
+		void ConnectRequest([MarshalAs(UnmanagedType.BStr)] string sCall, [MarshalAs(UnmanagedType.Struct)] ref object pDeny);
+	}
+
+	[ComEventInterface(typeof(_IEchoLinkSessionEvents), typeof(_IEchoLinkSessionEvents_EventProvider))]
+	[ComVisible(false)]
+	public interface _IEchoLinkSessionEvents_Event
+	{
+		event _IEchoLinkSessionEvents_ClosingEventHandler Closing;
+		event _IEchoLinkSessionEvents_DTMFStringEventHandler DTMFString;
+		event _IEchoLinkSessionEvents_CarrierDetectEventHandler CarrierDetect;
+		event _IEchoLinkSessionEvents_RXEventHandler RX;
+		event _IEchoLinkSessionEvents_TXEventHandler TX;
+		event _IEchoLinkSessionEvents_PTTEventHandler PTT;
+		event _IEchoLinkSessionEvents_ConnectedEventHandler Connected;
+		event _IEchoLinkSessionEvents_DisconnectedEventHandler Disconnected;
+		event _IEchoLinkSessionEvents_StationListReceivedEventHandler StationListReceived;
+		event _IEchoLinkSessionEvents_ChatTextReceivedEventHandler ChatTextReceived;
+		event _IEchoLinkSessionEvents_StationTextReceivedEventHandler StationTextReceived;
+		event _IEchoLinkSessionEvents_AlarmEventHandler Alarm;
+		event _IEchoLinkSessionEvents_LinkStatusChangeEventHandler LinkStatusChange;
+		event _IEchoLinkSessionEvents_SerialStatusEventHandler SerialStatus;
+		event _IEchoLinkSessionEvents_DTMFDigitEventHandler DTMFDigit;
+		event _IEchoLinkSessionEvents_DTMFStringCDEventHandler DTMFStringCD;
+		event _IEchoLinkSessionEvents_ConnectRequestEventHandler ConnectRequest;
 	}
 }

@@ -154,5 +154,44 @@ namespace EchoLink
         public virtual extern void SayString([In, MarshalAs(UnmanagedType.BStr)] string sString);
         [DispId(0x2b), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SayPhrase([In] int nPhrase);
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_ClosingEventHandler Closing;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_DTMFStringEventHandler DTMFString;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_CarrierDetectEventHandler CarrierDetect;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_RXEventHandler RX;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_TXEventHandler TX;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_PTTEventHandler PTT;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_ConnectedEventHandler Connected;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_DisconnectedEventHandler Disconnected;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_StationListReceivedEventHandler StationListReceived;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_ChatTextReceivedEventHandler ChatTextReceived;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_StationTextReceivedEventHandler StationTextReceived;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_AlarmEventHandler Alarm;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_LinkStatusChangeEventHandler LinkStatusChange;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_SerialStatusEventHandler SerialStatus;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_DTMFDigitEventHandler DTMFDigit;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_DTMFStringCDEventHandler DTMFStringCD;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IEchoLinkSessionEvents_ConnectRequestEventHandler ConnectRequest;
+    }
+
+    [ComImport, Guid("7733112C-4577-4432-9DB0-A9398184EAF6"), CoClass(typeof(EchoLinkSessionClass))]
+    public interface EchoLinkSession : IEchoLinkSession, _IEchoLinkSessionEvents_Event
+    {
     }
 }

@@ -21,4 +21,9 @@ namespace EchoLink
         [DispId(6), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Apply([In] bool bSave);
     }
+
+    [ComImport, Guid("ACD8531B-B0CE-4F14-9405-6AB8AC5C9EFA"), CoClass(typeof(SetupConfigClass))]
+    public interface SetupConfig : ISetupConfig
+    {
+    }
 }

@@ -21,4 +21,9 @@ namespace EchoLink
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Apply([In] bool bSave);
     }
+
+    [ComImport, Guid("899B1686-3FBD-4605-B7FC-2CF679F0E7E5"), CoClass(typeof(SysopConfigClass))]
+    public interface SysopConfig : ISysopConfig
+    {
+    }
 }

@@ -28,4 +28,9 @@ namespace EchoLink
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Stop();
     }
+
+    [ComImport, Guid("7F072F97-1C7D-4303-B52C-02B1BD460832"), CoClass(typeof(UIViewEventSinkClass))]
+    public interface UIViewEventSink : IUIViewEventSink
+    {
+    }
 }
