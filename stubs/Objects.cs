@@ -59,7 +59,7 @@ namespace Host
         /// <summary>
         /// What the caller gets: a native IEnumVARIANT proxy over a new enumerator of the items.
         /// </summary>
-        public static IntPtr Over(IList items) => Proxy(new Enumerator(items, 0));
+        public static IntPtr Over(IList items) => Server.CreateEnumVariantProxy(Marshal.GetComInterfaceForObject(new Enumerator(items, 0), typeof(IEnumVariantServer)));
 
         public int Next(int celt, out object rgVar, out int pCeltFetched)
         {
@@ -77,8 +77,6 @@ namespace Host
         public void Reset() => position = 0;
 
         public IntPtr Clone() => Marshal.GetComInterfaceForObject(new Enumerator(items, position), typeof(IEnumVariantServer));
-
-        static IntPtr Proxy(Enumerator enumerator) => Server.CreateEnumVariantProxy(Marshal.GetComInterfaceForObject(enumerator, typeof(IEnumVariantServer)));
     }
 
     /// <summary>
