@@ -59,7 +59,7 @@ namespace Host
         /// <summary>
         /// What the caller gets: a native IEnumVARIANT proxy over a new enumerator of the items.
         /// </summary>
-        public static IntPtr Over(IList items) => Server.CreateEnumVariantProxy(Marshal.GetComInterfaceForObject(new Enumerator(items, 0), typeof(IEnumVariantServer)));
+        public static IntPtr Over(IList items) => Server.CreateEnumVariantProxy(new Enumerator(items, 0).Pointer());
 
         public int Next(int celt, out object rgVar, out int pCeltFetched)
         {
@@ -76,7 +76,9 @@ namespace Host
 
         public void Reset() => position = 0;
 
-        public IntPtr Clone() => Marshal.GetComInterfaceForObject(new Enumerator(items, position), typeof(IEnumVariantServer));
+        public IntPtr Clone() => new Enumerator(items, position).Pointer();
+
+        IntPtr Pointer() => Marshal.GetComInterfaceForObject(this, typeof(IEnumVariantServer));
     }
 
     /// <summary>

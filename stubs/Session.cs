@@ -34,18 +34,14 @@ namespace Host
         public void Disconnect(string sStation)
         {
             server.Called("Session.Disconnect", sStation);
-            if (connected.Remove(server.Find(sStation).Callsign))
-                Events.Raise(sink => sink.Disconnected(sStation));
+            Leave(server.Find(sStation).Callsign);
         }
 
         public void DisconnectAll()
         {
             server.Called("Session.DisconnectAll");
             foreach (string sStation in connected.ToList())
-            {
-                connected.Remove(sStation);
-                Events.Raise(sink => sink.Disconnected(sStation));
-            }
+                Leave(sStation);
         }
 
         public void Transmit(bool bTX)
@@ -129,6 +125,12 @@ namespace Host
             Station station = server.Find(sStation);
             connected.Add(station.Callsign);
             Events.Raise(sink => sink.Connected(station.Callsign, station.Name, station.Address));
+        }
+
+        void Leave(string sStation)
+        {
+            if (connected.Remove(sStation))
+                Events.Raise(sink => sink.Disconnected(sStation));
         }
 
         public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
