@@ -66,9 +66,9 @@ public sealed class _IEchoLinkSessionEvents_SinkHelper : _IEchoLinkSessionEvents
             }
         }
 
-        public void DTMFString(string s) {
+        public void DTMFString(string sDigits) {
             if ((this.m_DTMFStringDelegate != null)) {
-                this.m_DTMFStringDelegate(s);
+                this.m_DTMFStringDelegate(sDigits);
             }
         }
 
@@ -96,9 +96,9 @@ public sealed class _IEchoLinkSessionEvents_SinkHelper : _IEchoLinkSessionEvents
             }
         }
 
-        public void Connected(string Remote_Callsign, string Remote_Name, string Status_Text) {
+        public void Connected(string Remote_Callsign, string Remote_Name, string sAddr) {
             if ((this.m_ConnectedDelegate != null)) {
-                this.m_ConnectedDelegate(Remote_Callsign, Remote_Name, Status_Text);
+                this.m_ConnectedDelegate(Remote_Callsign, Remote_Name, sAddr);
             }
         }
 
@@ -129,9 +129,9 @@ public sealed class _IEchoLinkSessionEvents_SinkHelper : _IEchoLinkSessionEvents
         /// <summary>
         /// The short value is forwarded to the handler as received, with no range check.
         /// </summary>
-        public void Alarm(string Remote_Callsign, short over) {
+        public void Alarm(string Remote_Callsign, short nStatus) {
             if ((this.m_AlarmDelegate != null)) {
-                this.m_AlarmDelegate(Remote_Callsign, over);
+                this.m_AlarmDelegate(Remote_Callsign, nStatus);
             }
         }
 
@@ -144,36 +144,36 @@ public sealed class _IEchoLinkSessionEvents_SinkHelper : _IEchoLinkSessionEvents
         /// <summary>
         /// Both integers are forwarded as received, in the same order.
         /// </summary>
-        public void SerialStatus(int In2_p, int In3_p) {
+        public void SerialStatus(int nEvent, int nStatus) {
             if ((this.m_SerialStatusDelegate != null)) {
-                this.m_SerialStatusDelegate(In2_p, In3_p);
+                this.m_SerialStatusDelegate(nEvent, nStatus);
             }
         }
 
         /// <summary>
-        /// Command_OK is passed by reference from the caller but handed to the delegate as out, so
+        /// pIgnore is passed by reference from the caller but handed to the delegate as out, so
         /// a handler must assign it; when no delegate is registered the caller's value is returned
         /// unchanged.
         /// </summary>
-        public void DTMFDigit(string dtmf, ref System.Object Command_OK) {
+        public void DTMFDigit(string dtmf, ref System.Object pIgnore) {
             if ((this.m_DTMFDigitDelegate != null)) {
-                this.m_DTMFDigitDelegate(dtmf, out Command_OK);
+                this.m_DTMFDigitDelegate(dtmf, out pIgnore);
             }
         }
 
-        public void DTMFStringCD(string s, ref System.Object Command_OK) {
+        public void DTMFStringCD(string sDigits, ref System.Object pIgnore) {
             if ((this.m_DTMFStringCDDelegate != null)) {
-                this.m_DTMFStringCDDelegate(s, out Command_OK);
+                this.m_DTMFStringCDDelegate(sDigits, out pIgnore);
             }
         }
 
         /// <summary>
-        /// Approved follows the same pattern as Command_OK: only a registered handler can change
+        /// pDeny follows the same pattern as pIgnore: only a registered handler can change
         /// the value the component receives back for the connection request.
         /// </summary>
-        public void ConnectRequest(string Callsign, ref System.Object Approved) {
+        public void ConnectRequest(string Callsign, ref System.Object pDeny) {
             if ((this.m_ConnectRequestDelegate != null)) {
-                this.m_ConnectRequestDelegate(Callsign, out Approved);
+                this.m_ConnectRequestDelegate(Callsign, out pDeny);
             }
         }
 
